@@ -28,9 +28,12 @@ namespace WebServices.Tests
 			table.Insert(1, "b", 2);
 			table.Insert(0, "x", 0);
 			table.RemoveAt(0);
+			table.Add("zeta", 4);
+			table.Add("alpha", 5);
+			table.Add("m", 6);
 
-			Assert.Equal("cba", Order(table.Keys));
-			Assert.Equal("cba", Order((IEnumerable)table));
+			Assert.Equal("cbazetaalpham", Order(table.Keys));
+			Assert.Equal("cbazetaalpham", Order((IEnumerable)table));
 			Assert.Equal(2, table["b"]);
 		}
 

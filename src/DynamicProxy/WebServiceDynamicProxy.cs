@@ -3,6 +3,7 @@ using System.CodeDom;
 using System.CodeDom.Compiler;
 using System.Collections;
 using System.Globalization;
+using System.IO;
 using System.Net;
 using System.Reflection;
 using System.Web.Services.Description;
@@ -40,9 +41,9 @@ namespace Telerik.WebServices.DynamicProxy
 		public WebServiceDynamicProxy(string wsdlUrl, ProtocolType protocol)
 		{
 			ServiceDescription serviceDescription;
-			using (WebClient client = new WebClient())
+			using (Stream wsdl = new WebClient().OpenRead(wsdlUrl))
 			{
-				serviceDescription = ServiceDescription.Read(client.OpenRead(wsdlUrl));
+				serviceDescription = ServiceDescription.Read(wsdl);
 			}
 
 			ServiceDescriptionImporter importer = new ServiceDescriptionImporter();
