@@ -16,7 +16,6 @@ namespace StandIn
 	public class Item
 	{
 		public string Name;
-		public int Number;
 		public Person Owner;
 		public DateTime Created;
 		public string Link;
@@ -24,7 +23,6 @@ namespace StandIn
 
 	public class Order
 	{
-		public int Id;
 		public Item[] Lines;
 		public DataSet Data;
 	}
@@ -49,7 +47,6 @@ namespace StandIn
 		{
 			Item item = new Item();
 			item.Name = "Item " + id;
-			item.Number = id;
 			item.Owner = new Person();
 			item.Owner.Name = "Owner " + id;
 			item.Created = new DateTime(2000, 1, 1).AddDays(id);
@@ -87,7 +84,6 @@ namespace StandIn
 		public Order GetOrder(int id)
 		{
 			Order order = new Order();
-			order.Id = id;
 			order.Lines = GetItems(id);
 			order.Data = GetReport(id);
 			return order;

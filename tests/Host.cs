@@ -34,8 +34,8 @@ namespace WebServices.Tests
 		/// </summary>
 		public static void Request(string query)
 		{
-			// The made-up request stands in a host's application at /, so that the web
-			// configuration that web requests read maps.
+			// A host sets the application's virtual path; without it, Mono cannot map the web
+			// configuration that SOAP calls read inside a request.
 			AppDomain.CurrentDomain.SetData(".appVPath", "/");
 			HttpContext.Current = new HttpContext(new WorkerRequest(query));
 		}

@@ -2,6 +2,7 @@ using System.Collections;
 using System.IO;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Telerik.WebServices.Common;
 using Telerik.WebServices.DynamicProxy;
 using Telerik.WebServices.WebServiceConnector;
 using Xunit;
@@ -20,8 +21,9 @@ namespace WebServices.Tests
 		{
 			Host.Request("Greet(System.String name)_name=Ann");
 			Hashtable webMethods = new Hashtable();
-			webMethods["Greet(System.String name)"] = new Telerik.WebServices.Common.OrderedHashtable();
-			((IDictionary)webMethods["Greet(System.String name)"]).Add("name", new ParameterDetails("System.String", "", true));
+			OrderedHashtable greetParameters = new OrderedHashtable();
+			greetParameters.Add("name", new ParameterDetails("System.String", "", true));
+			webMethods["Greet(System.String name)"] = greetParameters;
 			webMethods["GetItem(System.Int32 id)"] = Host.Parameters("id", "System.Int32", "3");
 			webMethods["GetItems(System.Int32 count)"] = Host.Parameters("count", "System.Int32", "2");
 			webMethods["GetReport(System.Int32 count)"] = Host.Parameters("count", "System.Int32", "2");
@@ -35,23 +37,24 @@ namespace WebServices.Tests
 			parser.ParseGenericTemplate(template);
 
 			StringWriter output = new StringWriter();
+			HtmlTextWriter writer = new HtmlTextWriter(output);
 			foreach (Control control in container.Controls)
 			{
 				if (control is DataList)
 				{
 					foreach (DataListItem item in ((DataList)control).Items)
 					{
-						output.Write("[");
+						writer.Write("[");
 						foreach (Control itemControl in item.Controls)
 						{
-							itemControl.RenderControl(new HtmlTextWriter(output));
+							itemControl.RenderControl(writer);
 						}
-						output.Write("]");
+						writer.Write("]");
 					}
 				}
 				else
 				{
-					control.RenderControl(new HtmlTextWriter(output));
+					control.RenderControl(writer);
 				}
 			}
 			return output.ToString();
