@@ -11,6 +11,8 @@ namespace StandIn
 	public class Person
 	{
 		public string Name;
+		// No method sets it, as a service leaves an optional member unset.
+		public string Email;
 	}
 
 	public class Item

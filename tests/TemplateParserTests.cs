@@ -67,6 +67,7 @@ namespace WebServices.Tests
 			"<span><b>x</b>Hello Ann and <span>Owner 3 2000-01-04</span></span>")]
 		[InlineData("<a href=\"/{GetItem(System.Int32 id).Link}\">", "<a href=\"http://localhost/items/3\">")]
 		[InlineData("<style>a{color:red}</style><span></span>", "<style>a{color:red}</style><span></span>")]
+		[InlineData("{GetItem(System.Int32 id).Link}<b>{GetItem(System.Int32 id).Owner.Email}</b>", "http://localhost/items/3<b></b>")]
 		public void FillsPlaceHoldersAndKeepsTheMarkupAroundThem(string template, string expected)
 		{
 			Assert.Equal(expected, Parse(template, "yyyy-MM-dd", false));
@@ -86,6 +87,7 @@ namespace WebServices.Tests
 		[InlineData("{GetReport(System.Int32 count)(DataTable)Rows.Name}|{GetReport(System.Int32 count)(DataTable)Rows.Created}", "Row 1|02.01.2000", "Row 2|03.01.2000")]
 		[InlineData("{GetOrder(System.Int32 id).Lines[].Name}|<a href=\"/{GetOrder(System.Int32 id).Lines[].Link}\">", "Item 1|<a href=\"http://localhost/items/1\">", "Item 2|<a href=\"http://localhost/items/2\">")]
 		[InlineData("{GetOrder(System.Int32 id).Data(DataTable)Rows.Name}", "Row 1", "Row 2")]
+		[InlineData("{GetItems(System.Int32 count)[].Owner.Email}|", "|", "|")]
 		public void ATableContainerRepeatsItsRowForEachItem(string cells, string first, string second)
 		{
 			string template = "<table><tr><th>h</th></tr><tr class=\"r\" id=\"TableRowContainer\"><td>" + cells + "</td></tr></table>";
@@ -99,6 +101,8 @@ namespace WebServices.Tests
 		[InlineData("{GetItems(System.Int32 count)[].Name}", "parsing the template!</b><br/>You cannot use enumerable WebMethod return parts")]
 		[InlineData("{Fail(System.String reason)}", "calling the service!</b><br/>Exception has been thrown by the target of an invocation: Fail(System.String reason)")]
 		[InlineData("{GetItem(System.Int32 id).Created}", "Invalid DateTime format!")]
+		[InlineData("<table><tr id=\"TableRowContainer\"><td>{GetItems(System.Int32 count)[].Missing}</td></tr></table>", "parsing the template!</b><br/>You cannot use enumerable WebMethod return parts")]
+		[InlineData("<span id=\"EnumerableContainer\">{GetItems(System.Int32 count)[].Missing}</span>", "parsing the template!</b><br/>You cannot use enumerable WebMethod return parts")]
 		public void AFailedPlaceHolderShowsANotice(string template, string notice)
 		{
 			Assert.Contains(notice, Parse(template, "%", false));

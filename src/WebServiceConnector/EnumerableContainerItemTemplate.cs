@@ -79,8 +79,8 @@ namespace Telerik.WebServices.WebServiceConnector {
 
 			if (placeHolder.NamingContainer is RepeaterItem) {
 				RepeaterItem container = (RepeaterItem)placeHolder.NamingContainer;
-				// The item's DataItem must be a Hashtable keyed by placeholder id; a missing key
-				// gives null and ToString then throws.
+				// The item's DataItem must be a Hashtable keyed by placeholder id; a missing key or a
+				// field holding null gives null, written as nothing.
 				object dataItem = ((Hashtable)container.DataItem)[placeHolder.Text];
 
 				// Runs before the value is encoded, because the check needs the raw string.
@@ -88,7 +88,7 @@ namespace Telerik.WebServices.WebServiceConnector {
 					CleanUpHyperLink(container, placeHolder);
 				}
 
-				placeHolder.Text = HttpUtility.HtmlEncode(dataItem.ToString());
+				placeHolder.Text = HttpUtility.HtmlEncode(Convert.ToString(dataItem));
 			}
 			else if (placeHolder.NamingContainer is DataListItem) {
 				DataListItem container = (DataListItem)placeHolder.NamingContainer;
@@ -98,7 +98,7 @@ namespace Telerik.WebServices.WebServiceConnector {
 					CleanUpHyperLink(container, placeHolder);
 				}
 
-				placeHolder.Text = HttpUtility.HtmlEncode(dataItem.ToString());
+				placeHolder.Text = HttpUtility.HtmlEncode(Convert.ToString(dataItem));
 			}
 		}
 

@@ -203,6 +203,8 @@ namespace Telerik.WebServices.WebServiceConnector
 			try 
 			{
 				placeHolderValue = ExtractActualPlaceHolderValue(placeHolderId, wsMethodResult);
+				// A field holding null, such as an unset string member, shows nothing.
+				if (placeHolderValue == null) return;
 
 				// Arrays can only be shown by a container, which repeats one row per item.
 				if (placeHolderValue.GetType().IsArray)
@@ -216,10 +218,10 @@ namespace Telerik.WebServices.WebServiceConnector
 				TemplateContainer.Controls.Add(errorInfoMessage);
 				return;
 			}            
-			if (HyperLinkCleaner.IsHyperLink(placeHolderValue))
+			if (HyperLinkCleaner.IsHyperLink(placeHolderValue) && TemplateContainer.Controls.Count > 0)
 			{
-				// Runs after the error checks, so the last control is the literal written just
-				// before this value.
+				// Runs after the error checks, so the last control, if any, is the literal written
+				// just before this value.
 				Control lastAdded = TemplateContainer.Controls[TemplateContainer.Controls.Count-1];
 				if (lastAdded is LiteralControl)
 				{
@@ -266,6 +268,12 @@ namespace Telerik.WebServices.WebServiceConnector
 			catch (WSConnectorInvocationException wsInvocationException) 
 			{
 				Control error = GetErrorInfoControl(wsInvocationException, "An error has occured while calling the service!");
+				TemplateContainer.Controls.Add(error);
+				return;
+			}
+			catch (WSConnectorParsingException parsingException)
+			{
+				Control error = GetErrorInfoControl(parsingException, "An error has occured while parsing the template!");
 				TemplateContainer.Controls.Add(error);
 				return;
 			}
@@ -321,6 +329,12 @@ namespace Telerik.WebServices.WebServiceConnector
 			catch (WSConnectorInvocationException wsInvocationException) 
 			{
 				Control error = GetErrorInfoControl(wsInvocationException, "An error has occured while calling the service!");
+				TemplateContainer.Controls.Add(error);
+				return;
+			}
+			catch (WSConnectorParsingException parsingException)
+			{
+				Control error = GetErrorInfoControl(parsingException, "An error has occured while parsing the template!");
 				TemplateContainer.Controls.Add(error);
 				return;
 			}
