@@ -50,12 +50,12 @@ namespace Telerik.WebServices.WebServiceConnector {
 					container.Controls.Add(new LiteralControl(containerContents.Substring(index, match.Index - index)));
 				}
 
-				string enumerablePlaceHolder = HttpContext.Current.Server.UrlDecode(match.Groups["PlaceHolderId"].Value);
+				string placeHolderId = HttpContext.Current.Server.UrlDecode(match.Groups["PlaceHolderId"].Value);
 
-				if (EnumerablePlaceHolder(enumerablePlaceHolder)) {
+				if (EnumerablePlaceHolder(placeHolderId)) {
 					//placeholder within a webservice's enumerable/datatable returntype
 					LiteralControl literalControl = new LiteralControl();
-					literalControl.Text = enumerablePlaceHolder;
+					literalControl.Text = placeHolderId;
 					// The id is kept in Text until data binding, where it is swapped for the bound
 					// value.
 					literalControl.DataBinding += new EventHandler(enumerablePlaceHolder_DataBinding);

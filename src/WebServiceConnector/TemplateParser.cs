@@ -382,9 +382,9 @@ namespace Telerik.WebServices.WebServiceConnector
 			{
 				return dataSource;
 			}
-			string firstEnumPlaceHolderId = GetMethodSignatureFromId((string)enumerablePlaceHolderIdList[0]);
+			string webMethodSignature = GetMethodSignatureFromId((string)enumerablePlaceHolderIdList[0]);
 			WebServiceHelper webMethodInvoker = new WebServiceHelper(WebServiceProxy, WebMethods);
-			object wsMethodResult = webMethodInvoker.InvokeWebMethod(firstEnumPlaceHolderId);
+			object wsMethodResult = webMethodInvoker.InvokeWebMethod(webMethodSignature);
 
 			//Invoke the Web Service Method and bind the result to the DataSource
 			if (wsMethodResult is Array)
