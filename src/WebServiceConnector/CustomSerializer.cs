@@ -62,7 +62,7 @@ namespace Telerik.WebServices.WebServiceConnector {
 			}
 
 			foreach(XmlNode webMethodNode in nodeWebMethods.ChildNodes) {
-				OrderedHashtable hashtable = new OrderedHashtable();
+				OrderedHashtable orderedHashtable = new OrderedHashtable();
 				// Each parameterInfo must hold type, value and useQueryStringValue in that order,
 				// matching WriteXml; they are read by position, not by name.
 				foreach(XmlNode parameterInfo in webMethodNode.ChildNodes) {
@@ -72,12 +72,12 @@ namespace Telerik.WebServices.WebServiceConnector {
 					// Accepts the "True"/"False" text written by bool.ToString; any other text
 					// throws.
 					bool useQueryStringValue = bool.Parse(parameterInfo.ChildNodes[2].InnerText);
-					hashtable.Add(parameterKey, new ParameterDetails(paramType, paramValue, useQueryStringValue));
+					orderedHashtable.Add(parameterKey, new ParameterDetails(paramType, paramValue, useQueryStringValue));
 				}
 				string methodSignature = webMethodNode.Attributes.GetNamedItem("signature").Value;
 				// A signature already in the table makes Add throw, so loading into a non-empty
 				// table can fail.
-				Hashtable.Add(methodSignature, hashtable);
+				Hashtable.Add(methodSignature, orderedHashtable);
 			}
 		}
 
