@@ -78,10 +78,10 @@ namespace Telerik.WebServices.WebServiceConnector
 			{
 				webMethodResult = WebServiceProxy.InvokeWebMethodCall();
 			}
-			catch (WebMethodInvocationException targetInvocationException)
+			catch (WebMethodInvocationException invocationException)
 			{
 				string errorMessage = string.Format("Exception has been thrown by the target of an invocation: {0}", webMethodSignature);				
-				throw new WSConnectorInvocationException(errorMessage, targetInvocationException);
+				throw new WSConnectorInvocationException(errorMessage, invocationException);
 			}
 			return webMethodResult;
 		}
